@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class stena : MonoBehaviour {
+	public float hp = 100;
+}
