@@ -10,12 +10,16 @@ using Xunit;
 // The engine stand-in is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class GameTests {
+public class GameTests : IDisposable {
 	readonly string saves = Directory.CreateTempSubdirectory().FullName;
 
 	public GameTests () {
 		Application.persistentDataPath = saves;
 		Scenes.Register();
+	}
+
+	public void Dispose () {
+		Directory.Delete(saves, true);
 	}
 
 	// Opens the game as the host does and runs its first frame.
@@ -138,18 +142,32 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_buying_raises_the_stat_and_takes_the_price () {
+	public void J5_buying_raises_the_stat_and_renews_the_price () {
 		Start();
 		Host.Run("click playb");
-		Ddo.gold = 10;
+		Ddo.gold = 1000;
 		Host.Run("wait 0.02");
-		Host.Run("click buy5");
+		string[] prices = new string[6];
+		for (int i = 1; i <= 6; i++) {
+			Host.Run("click buy" + i);
+			prices[i - 1] = Text("money" + i);
+		}
+		Assert.Equal(new[] { "62", "31", "62", "31", "23", "31" }, prices);
+		Assert.Equal(new[] { 4, 11, 6, 16 }, new[] { Ddo.st2, Ddo.st1, Ddo.sp1, Ddo.sp2 });
 		Assert.Equal(0.64f, Ddo.stat1, 4);
-		Assert.Equal(7, Ddo.gold);
-		Assert.Equal("23", Text("money5"));
+		Assert.Equal(29, Ddo.stat2);
+		Assert.Equal(1000 - 19 - 9 - 9 - 1 - 3 - 9, Ddo.gold);
+	}
+
+	[Fact]
+	public void Too_little_gold_buys_nothing () {
+		Start();
+		Host.Run("click playb");
+		Ddo.gold = 18;
+		Host.Run("wait 0.02");
 		Host.Run("click buy1");
 		Assert.Equal(3, Ddo.st2);
-		Assert.Equal(7, Ddo.gold);
+		Assert.Equal(18, Ddo.gold);
 	}
 
 	[Fact]
