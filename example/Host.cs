@@ -15,6 +15,7 @@ public static class Host {
 		if (saves != null) Application.persistentDataPath = saves;
 		Scenes.Register();
 		Engine.Open("main");
+		Engine.Frame(Step);
 		Print();
 		for (string line; (line = Console.ReadLine()) != null; ) Run(line);
 	}
