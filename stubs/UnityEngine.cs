@@ -160,8 +160,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild (int index) {
 			return children[index];
 		}
@@ -215,7 +213,7 @@ namespace UnityEngine {
 	}
 
 	public struct Bounds {
-		public Vector3 center, size;
+		public Vector3 size;
 	}
 
 	public class Renderer : Component {
@@ -225,7 +223,7 @@ namespace UnityEngine {
 		public Bounds bounds {
 			get {
 				Vector3 s = transform.lossyScale;
-				return new Bounds { center = transform.position, size = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) };
+				return new Bounds { size = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) };
 			}
 		}
 	}
