@@ -19,8 +19,8 @@ public class langload : MonoBehaviour {
             BinaryFormatter bf = new BinaryFormatter();
             bf.Binder = new LangBinder();
             FileStream file = File.Open(Application.persistentDataPath + "/lang.dat", FileMode.Open);
-            Lang langData = (Lang)bf.Deserialize(file);
-            file.Close();
+            Lang langData;
+            try { langData = (Lang)bf.Deserialize(file); } finally { file.Close(); }
             
 			thisLanguageManager.ChangeLanguage(langData.lng);
  			GameObject.Find("GameObject3").AddComponent<lang1>();	

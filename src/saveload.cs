@@ -46,8 +46,8 @@ public class saveload : MonoBehaviour {
 		{			
 			bf.Binder = new ScoreDataBinder();
 			file = File.Open(Application.persistentDataPath + "/scores.dat", FileMode.Open);
-			ScoreData scoreData = (ScoreData) bf.Deserialize(file); 
-			file.Close();
+			ScoreData scoreData;
+			try { scoreData = (ScoreData) bf.Deserialize(file); } finally { file.Close(); }
 			GameObject.Find("ddo").GetComponent<ddobj>().gold = scoreData.gold;
 			GameObject.Find("ddo").GetComponent<ddobj>().stat1= scoreData.stat1;
 			GameObject.Find("ddo").GetComponent<ddobj>().stat2 = scoreData.stat2;

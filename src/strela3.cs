@@ -14,7 +14,7 @@ public class strela3 : MonoBehaviour {
 		}
 		GetComponent<BoxCollider2D> ().size = new Vector2 ((float)(Random.value*2.05+0.1), GetComponent<BoxCollider2D> ().size.y);//size
 		this.rigidbody2D.velocity = new Vector2 (GameObject.Find ("ddo").GetComponent<ddobj> ().stat2 *  Mathf.Cos((float)(r*3.1415/180)),GameObject.Find ("ddo").GetComponent<ddobj> ().stat2 *  Mathf.Sin((float)(r*3.1415/180)));
-		q = r/this.rigidbody2D.velocity.y;
+		q = (this.rigidbody2D.velocity.y != 0) ? r/this.rigidbody2D.velocity.y : (float)(180/3.1415)/GameObject.Find ("ddo").GetComponent<ddobj> ().stat2;
 	}
 	
 	void Update () {

@@ -70,6 +70,16 @@ public class GameTests : IDisposable {
 		Host.Run("click " + s.x + " " + s.y);
 	}
 
+	// Shoots level ahead and gives the arrow's angle a moment later.
+	static float Level (string arrow) {
+		Vector3 s = Camera.main.WorldToScreenPoint(GameObject.Find("player").transform.position + new Vector3(10, 0, 0));
+		GameObject[] before = Engine.Objects.ToArray();
+		Host.Run("click " + s.x + " " + s.y);
+		GameObject shot = Engine.Objects.First(o => o.name == arrow && !before.Contains(o));
+		Host.Run("wait 0.1");
+		return shot.transform.eulerAngles.z;
+	}
+
 	static GameObject WaitForTarget () {
 		for (int i = 0; i < 600 && Target() == null; i++) Host.Run("wait 0.1");
 		return Target();
@@ -219,6 +229,8 @@ public class GameTests : IDisposable {
 		Assert.Equal(hp - 2 * 28 / 27f, Hp(body), 3);
 		Assert.Equal("2", Text("textgold"));
 		Assert.Equal(1, Count("fire(Clone)"));
+		Host.Run("wait 1");
+		Assert.InRange(Level("strela3(Clone)"), 270, 360);
 	}
 
 	[Fact]
@@ -232,6 +244,8 @@ public class GameTests : IDisposable {
 		Host.Run("wait 2");
 		Assert.Equal(0, Count("strela2(Clone)"));
 		Assert.Equal(1, Count("exp(Clone)"));
+		Host.Run("wait 0.5");
+		Assert.InRange(Level("strela2(Clone)"), 270, 360);
 	}
 
 	[Fact]
@@ -330,9 +344,12 @@ public class GameTests : IDisposable {
 		using (FileStream file = File.Create(Path.Combine(saves, "lang.dat"))) new BinaryFormatter().Serialize(file, new Other());
 		Engine.Open("main");
 		Assert.Throws<SerializationException>(() => Host.Run("wait 0.02"));
-		File.Delete(Path.Combine(saves, "lang.dat"));
+		Host.Run("click playb");
+		Assert.Equal("menu_up", Application.loadedLevelName);
 		Start();
 		using (FileStream file = File.Create(Path.Combine(saves, "scores.dat"))) new BinaryFormatter().Serialize(file, new Other());
+		Assert.Throws<SerializationException>(() => Host.Run("click playb"));
+		Host.Run("click back");
 		Assert.Throws<SerializationException>(() => Host.Run("click playb"));
 	}
 }
