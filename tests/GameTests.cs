@@ -86,7 +86,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J1_first_start_saves_english () {
+	public void First_start_saves_english () {
 		Start();
 		Assert.True(File.Exists(Path.Combine(saves, "lang.dat")));
 		Assert.Equal("Play", LanguageManager.Instance.GetTextValue("play"));
@@ -94,7 +94,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J2_language_button_cycles_and_ignores_unknown_codes () {
+	public void Language_button_cycles_and_ignores_unknown_codes () {
 		Start();
 		Host.Run("click langb");
 		Assert.Equal("ru", Text("langb"));
@@ -112,7 +112,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J3_play_saves_the_language_and_opens_the_menu () {
+	public void Play_saves_the_language_and_opens_the_menu () {
 		Start();
 		for (int i = 0; i < 6; i++) Host.Run("click langb");
 		Host.Run("click playb");
@@ -123,7 +123,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J4_menu_creates_defaults_and_shows_them () {
+	public void Menu_creates_defaults_and_shows_them () {
 		Start();
 		string log = Log(() => { Host.Run("click playb"); Host.Run("wait 1"); });
 		Assert.True(File.Exists(Path.Combine(saves, "scores.dat")));
@@ -152,7 +152,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J5_buying_raises_the_stat_and_renews_the_price () {
+	public void Buying_raises_the_stat_and_renews_the_price () {
 		Start();
 		Host.Run("click playb");
 		Ddo.gold = 1000;
@@ -181,7 +181,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J6_scene_buttons_open_their_scenes () {
+	public void Scene_buttons_open_their_scenes () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -194,7 +194,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J7_battle_is_won_and_pays () {
+	public void Battle_is_won_and_pays () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -216,7 +216,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J8_fire_arrow_hits_once_per_reload () {
+	public void Fire_arrow_hits_once_per_reload () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -234,7 +234,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J8_explosive_arrow_explodes_on_the_ground () {
+	public void Explosive_arrow_explodes_on_the_ground () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -249,7 +249,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J9_abilities_toggle_rapid_fire_and_multiarrow () {
+	public void Abilities_toggle_rapid_fire_and_multiarrow () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -273,7 +273,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J10_arrow_buttons_choose_the_arrow () {
+	public void Arrow_buttons_choose_the_arrow () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -307,7 +307,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J11_game_bar_and_pause () {
+	public void Game_bar_and_pause () {
 		Start();
 		Host.Run("click playb");
 		Host.Run("click play");
@@ -322,7 +322,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void J12_ad_sample_buttons_reach_the_ads () {
+	public void Ad_sample_buttons_reach_the_ads () {
 		Start();
 		Host.Run("load admob");
 		string log = Log(() => {
