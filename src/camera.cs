@@ -11,9 +11,9 @@ public class camera : MonoBehaviour {
 	void Start () {
 		float height = 2f * Camera.main.orthographicSize;
 		float width = height * Camera.main.aspect;
-		float coef;
-		coef = img.renderer.bounds.size.x;
-		camera.orthographicSize = camera.orthographicSize*19*coef/(20*width);
+		float imgWidth;
+		imgWidth = img.renderer.bounds.size.x;
+		camera.orthographicSize = camera.orthographicSize*19*imgWidth/(20*width);
 		// Setting menu.height to any value other than 1000 makes menu.Update move the bar to the
 		// new bottom edge once. Without a Menu object, the menu object is placed there directly.
 		if (GameObject.Find("Menu") != null)

@@ -16,8 +16,8 @@ public class monster2 : MonoBehaviour {
 
 
 	void Start () {
-		float que = Random.Range (0.6f,1.8f);
-		size = Random.Range (0.6f, que);
+		float maxSize = Random.Range (0.6f,1.8f);
+		size = Random.Range (0.6f, maxSize);
 		this.transform.position=new Vector3 (Random.Range(24.3f,25.3f),Random.Range(-1.5f,8.3f),0);
 		this.transform.localScale=this.transform.localScale*size;
 		speed =new Vector3 (-scor,0,0);
