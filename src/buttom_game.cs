@@ -57,7 +57,7 @@ public class buttom_game : MonoBehaviour {
 								, Screen.height * renderer.bounds.size.y / (2*Camera.main.orthographicSize)
 							),
 					   string.Empty,
-					   (GUIStyle)string.Empty
+					   string.Empty
 			  			))
 		{
 			// This toggle works only while the text_2 counter is above zero, and int.Parse throws
